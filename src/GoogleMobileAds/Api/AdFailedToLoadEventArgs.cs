@@ -1,0 +1,19 @@
+using GoogleMobileAds.Common;
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Event data for a failed ad load. Message stays null until it is assigned.
+    /// </summary>
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+       
+        public AdFailedToLoadEventArgs()
+        {
+        }
+        public string Message { get; set; }
+
+    }
+
+}

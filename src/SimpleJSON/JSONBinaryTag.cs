@@ -1,0 +1,19 @@
+using UnityEngine;
+using System;
+
+namespace SimpleJSON
+{
+    /// <summary>
+    /// Tags that mark the node type in binary JSON data.
+    /// </summary>
+    public enum JSONBinaryTag
+    {
+        Array = 1,
+        Class = 2,
+        Value = 3,
+        IntValue = 4,
+        DoubleValue = 5,
+        BoolValue = 6,
+        FloatValue = 7,
+    }
+}
