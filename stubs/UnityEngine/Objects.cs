@@ -47,6 +47,7 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { activeSelf = value; }
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		/// <summary>Looks at this object, then its parents.</summary>
 		public T GetComponentInParent<T>()
 		{
