@@ -51,7 +51,7 @@ public class Step2Cont : MonoBehaviour {
 				// pickIndex starts at 1, so Use goes 5 then 6 and picking stops once it reaches 6.
 				anim.SetInteger ("Use",pickIndex+4);
 				pickIndex ++;
-				if (pickIndex == 6)
+				if (pickIndex == 3)
 					CanUse = false;
 			}
 		}
