@@ -128,7 +128,10 @@ public static class Scene
 		gc.Progressbar = bar = Obj("ProgressBar", 0, 4.5f, null, false).AddComponent<Slider>();
 		gc.stateBtns = Row("Stage", 4, -6, 4.5f, null, 0);
 		gc.Transition = Obj("Transition", 3, 4.5f).AddComponent<Animator>();
-		gc.Transition.gameObject.AddComponent<TransChange>().StepsSprite = Row("Mark", 4, 3, 4.5f, null, -1, true).Select(m => m.GetComponent<Image>()).ToArray();
+		Image[] marks = Row("Mark", 4, 3, 4.5f, null, -1, true).Select(m => m.GetComponent<Image>()).ToArray();
+		foreach (Image m in marks)
+			m.color = new Color(0.5f, 0.5f, 0.5f);
+		gc.Transition.gameObject.AddComponent<TransChange>().StepsSprite = marks;
 		gc.CharacterAnim = Obj("Character", 0, 0).AddComponent<Animator>();
 		gc.refDirect = Obj("Referrals", 0, -4.5f).AddComponent<RefDirect>();
 		gc.refDirect.RefButtons = Row("Ref", 2, 0, -4.5f, null, 2);
