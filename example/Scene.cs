@@ -106,10 +106,10 @@ public static class Scene
 	{
 		Color dark = new Color(0.4f, 0.25f, 0.1f), grey = new Color(0.5f, 0.5f, 0.5f);
 		GameObject g = Obj(name, x, 1.5f);
-		g.AddComponent<SpriteRenderer>().sprite = Art(name, 32, 64, 32, dark);
+		Sprite hair = g.AddComponent<SpriteRenderer>().sprite = Art(name, 32, 64, 32, dark);
 		g.AddComponent<Animator>();
 		HairManager h = g.AddComponent<HairManager>();
-		h.HairToChange = new[] { Art(name, 32, 64, 32, dark), Art(name + "Curly", 32, 64, 32, dark) };
+		h.HairToChange = new[] { hair, Art(name + "Curly", 32, 64, 32, dark) };
 		h.MyUncolorTextures = new[] { Art(name + "Grey", 32, 64, 32, grey), Art(name + "CurlyGrey", 32, 64, 32, grey) };
 		h.minHairLenght = 0.4f;
 		h.leftHair = left;
