@@ -87,9 +87,7 @@ public static class Scene
 		Obj("RotateFix", 0, 0).AddComponent<RotateFix>();
 	}
 
-	static Slider bar;
-
-	/// <summary>A tool on the bottom row, with its arrows, the shared bar and the use sound.</summary>
+	/// <summary>A tool on the bottom row, with its arrows and the use sound.</summary>
 	static T Tool<T>(string name, float x, Transform parent, params GameObject[] targets) where T : Tool
 	{
 		GameObject g = Thing(name, x, -4, parent);
@@ -125,7 +123,7 @@ public static class Scene
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		GameController gc = Obj("GameController", 0, 0).AddComponent<GameController>();
-		gc.Progressbar = bar = Obj("ProgressBar", 0, 4.5f, null, false).AddComponent<Slider>();
+		Slider bar = gc.Progressbar = Obj("ProgressBar", 0, 4.5f, null, false).AddComponent<Slider>();
 		gc.stateBtns = Row("Stage", 4, -6, 4.5f, null, 0);
 		gc.Transition = Obj("Transition", 3, 4.5f).AddComponent<Animator>();
 		Image[] marks = Row("Mark", 4, 3, 4.5f, null, -1, true).Select(m => m.GetComponent<Image>()).ToArray();
