@@ -80,6 +80,7 @@ public static class Scene
 		foreach (string name in new[] { "Admob_start", "Admob_end" }) {
 			AdModController ad = Obj(name, 0, 0).AddComponent<AdModController>();
 			ad.Android_id = name + "-unit";
+			ad.Ios_id = name + "-ios-unit";
 			ad.PreloadAdOnStart = name == "Admob_start";
 		}
 		GameObject analytics = Obj("Analytics", 0, 0);

@@ -35,7 +35,7 @@ public class AdModController : MonoBehaviour
 
 	public void PreloadAd(bool autoShow)
 	{
-        string id =Android_id;
+        string id =Application.platform == RuntimePlatform.IPhonePlayer ? Ios_id : Android_id;
 		// The old interstitial is destroyed before a new one replaces it.
 		if (interstitial!=null)
 			interstitial.Destroy ();
@@ -44,8 +44,8 @@ public class AdModController : MonoBehaviour
     interstitial = new InterstitialAd(id);
 
 			AdRequest.Builder builder = new AdRequest.Builder ();
-			// Debug builds register this device as a test device using its Android ID.
-			if (Debug.isDebugBuild) {
+			// Debug builds on Android register this device as a test device using its Android ID.
+			if (Debug.isDebugBuild && Application.platform == RuntimePlatform.Android) {
 				builder.AddTestDevice (getAndroidId ());
 			}
 			AdRequest request = builder.Build ();

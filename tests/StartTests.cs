@@ -66,6 +66,9 @@ public class StartTests
 		Assert.Equal(0, Count("ad Admob_start-unit: shown"));
 		Run("frames 1");
 		Assert.Equal(1, Count("ad Admob_start-unit: shown"));
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Run("level 1");
+		Assert.Equal(1, Count("ad Admob_end-ios-unit: requested"));
 	}
 
 	// Job 17.
