@@ -80,10 +80,12 @@ public class AdModController : MonoBehaviour
 	{
 
 		if (interstitial.IsLoaded()) {
+			interstitial.AdClosed+= Interstitial_AdClosed;
 			interstitial.Show();
 			hasBeenShown = true;
 		} else {
 			//subscribing to event to show ad when loaded
+			interstitial.AdLoaded -= Interstitial_AdLoaded;
 			interstitial.AdLoaded += Interstitial_AdLoaded;
 		}
 	}
