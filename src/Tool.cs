@@ -140,6 +140,7 @@ public class Tool:MonoBehaviour {
     /// </summary>
     public virtual void OnMouseUp()
     {
+        isPick = false;
         if (Vector2.Distance(thisTransform.position, startPosition) <= dropRadius &&canDrop)
         {
           
