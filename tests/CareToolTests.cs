@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Salon;
 
-/// <summary>Jobs 1 to 5, the care routine of stage 0, and the rules it rests on.</summary>
+/// <summary>The care routine of stage 0, and the rules it rests on.</summary>
 public class CareToolTests
 {
 	static readonly string[][] routine = {
@@ -19,7 +19,6 @@ public class CareToolTests
 
 	static Vector3 World(float x, float y) { return Camera.main.ScreenToWorldPoint(new Vector3(x, y)); }
 
-	// Job 1.
 	[Fact]
 	public void PickFollowsThePointerAndDropsBackNearItsStart()
 	{
@@ -44,7 +43,6 @@ public class CareToolTests
 		Assert.Same(cream.gameObject, Get<GameController>("GameController").curTool);
 	}
 
-	// Job 2.
 	[Fact]
 	public void CreamReleasedOnEachSpotMarksItAndHandsOverToTheSponge()
 	{
@@ -60,7 +58,6 @@ public class CareToolTests
 		Assert.False(Get<Tool>("Cream").canPick);
 	}
 
-	// Job 3.
 	[Fact]
 	public void SpongeHidesDirtShowsTheRestAndHandsOver()
 	{
@@ -72,7 +69,6 @@ public class CareToolTests
 		Assert.True(Get<Tool>("Scissors").canPick && Get("ScissorsPick").activeSelf);
 	}
 
-	// Job 4.
 	[Fact]
 	public void ScissorsCutTanglesIntoTheLinkedHairAndHandOver()
 	{
@@ -85,7 +81,6 @@ public class CareToolTests
 		Assert.True(Get<Tool>("Dryer").canPick);
 	}
 
-	// Job 5.
 	[Fact]
 	public void DryerFinishesTheRoutineAndMovesToStageOne()
 	{

@@ -5,7 +5,6 @@ using Xunit;
 
 public class ExtensionsTests
 {
-	// Job 19.
 	[Fact]
 	public void SearchFindsTheNamedTransformAtOrBelowAndNullElsewhere()
 	{

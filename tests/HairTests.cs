@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Salon;
 
-/// <summary>Jobs 7 to 10, styling and colouring at stages 2 and 3, and the rules they rest on.</summary>
+/// <summary>Styling and colouring at stages 2 and 3, and the rules they rest on.</summary>
 public class HairTests
 {
 	static Texture2D Texture(string name) { return Get<SpriteRenderer>(name).sprite.texture; }
@@ -24,7 +24,6 @@ public class HairTests
 		Run("down " + x + " 420", "move " + x + " 360", "up", "frames 30");
 	}
 
-	// Job 7.
 	[Fact]
 	public void HairToolsShortenSwapShadeAndReset()
 	{
@@ -46,7 +45,6 @@ public class HairTests
 		Assert.Equal(1, Get("HairL").transform.localScale.y);
 	}
 
-	// Job 8.
 	[Fact]
 	public void SlidersPickPaletteColoursForTheTintsAndTheController()
 	{
@@ -63,7 +61,6 @@ public class HairTests
 		Assert.Equal(Color.red, Get<GameController>("GameController").PickedColor1);
 	}
 
-	// Job 9.
 	[Fact]
 	public void PaintingEachSideFillsTheBarAndHandsOnToBtnNext()
 	{
@@ -85,7 +82,6 @@ public class HairTests
 		Assert.True(Get("BtnNext").activeSelf);
 	}
 
-	// Job 10.
 	[Fact]
 	public void ReplayGivesTheUnpaintedHairAndAFreshOverlay()
 	{

@@ -4,10 +4,9 @@ using UnityEngine;
 using Xunit;
 using static Salon;
 
-/// <summary>Jobs 6 and 15 to 18, from the example's start.</summary>
+/// <summary>Stages, sound, ads, analytics and orientation, from the example's start.</summary>
 public class StartTests
 {
-	// Job 6.
 	[Fact]
 	public void StagesShowTheirButtonToolsPanelsAndAds()
 	{
@@ -34,7 +33,6 @@ public class StartTests
 		Assert.Equal(1, Count("ad Admob_end-unit: shown"));
 	}
 
-	// Job 15.
 	[Fact]
 	public void TapPlaysTheTouchSoundAndSoundsPlayAndStop()
 	{
@@ -50,7 +48,6 @@ public class StartTests
 		Assert.False(Get<AudioSource>("Sound0").isPlaying || Get<AudioSource>("TouchSound").isPlaying);
 	}
 
-	// Job 16.
 	[Fact]
 	public void AdsAreRequestedOnLoadShownWhenLoadedAndRequestedAgainAfterClosing()
 	{
@@ -71,7 +68,6 @@ public class StartTests
 		Assert.Equal(1, Count("ad Admob_end-ios-unit: requested"));
 	}
 
-	// Job 17.
 	[Fact]
 	public void SessionStartsAtWakeAndStopsWhenTheInputEnds()
 	{
@@ -83,7 +79,6 @@ public class StartTests
 		Assert.NotNull(Get("Analytics"));
 	}
 
-	// Job 18.
 	[Fact]
 	public void ScreenIsHeldToLandscapeLeftAcrossLevels()
 	{

@@ -3,12 +3,11 @@ using UnityEngine.UI;
 using Xunit;
 using static Salon;
 
-/// <summary>Jobs 11 to 14: steps, animation events, dress-up and step marks, and their rules.</summary>
+/// <summary>Steps, animation events, dress-up and step marks, and their rules.</summary>
 public class StepTests
 {
 	static int Use() { return Get<Animator>("Model").GetInteger("Use"); }
 
-	// Job 11.
 	[Fact]
 	public void StepsOfEachTypeRunInTurn()
 	{
@@ -34,7 +33,6 @@ public class StepTests
 		Assert.Equal(6, Use());
 	}
 
-	// Job 12.
 	[Fact]
 	public void AnimationEventsTintShowArrowsAndUnlock()
 	{
@@ -55,7 +53,6 @@ public class StepTests
 		Assert.True(Get<ColorTool>("ColorL").CanUse && Get("ColorLPick").activeSelf);
 	}
 
-	// Job 13.
 	[Fact]
 	public void DressUpChoicesShowOneItemOfTheirGroup()
 	{
@@ -73,7 +70,6 @@ public class StepTests
 		Assert.False(Get("Top6").activeSelf);
 	}
 
-	// Job 14.
 	[Fact]
 	public void TransitionMarksStepsAndClearsTrans()
 	{
