@@ -35,7 +35,7 @@ public class Tool:MonoBehaviour {
 
     public Slider ProgressBar;
 
-    protected int StartSortingLayer = 0;
+    protected int startSortingOrder = 0;
     protected Sprite defSprite;
 
     public GameObject curTarget;
@@ -79,7 +79,7 @@ public class Tool:MonoBehaviour {
 		}
 		thisTransform = GetComponent<Transform>();
 		thisSpriteRenderer= GetComponent<SpriteRenderer>();
-		StartSortingLayer =thisSpriteRenderer.sortingOrder;
+		startSortingOrder =thisSpriteRenderer.sortingOrder;
 		startPosition = thisTransform.position;
 		defSprite = thisSpriteRenderer.sprite;
 		if (pivot == null)
@@ -117,11 +117,11 @@ public class Tool:MonoBehaviour {
             thisTransform.position = curPosition;
             // The nearest target is picked before the range check, so IsInUseRadius always
             // measures against the current closest one.
-            SortTarget();
+            FindNearestTarget();
             Vector3 ObjectPositionCamera = Camera.main.WorldToViewportPoint(transform.position);//物体在摄像机可见的视口坐标位置
             // Leaving the viewport snaps the tool to the world origin rather than clamping it to
             // the edge.
-            if (ObjectPositionCamera.x < 0 || ObjectPositionCamera.x > 1 || ObjectPositionCamera.x > 1 || ObjectPositionCamera.y < 0 || ObjectPositionCamera.y > 1)
+            if (ObjectPositionCamera.x < 0 || ObjectPositionCamera.x > 1 || ObjectPositionCamera.y < 0 || ObjectPositionCamera.y > 1)
             {
 				thisTransform.position = Vector3.zero;
             }
@@ -186,7 +186,7 @@ public class Tool:MonoBehaviour {
         if (ArrowPick != null)
             ArrowPick.SetActive(false);
 
-        thisSpriteRenderer.sortingOrder = StartSortingLayer + 1;
+        thisSpriteRenderer.sortingOrder = startSortingOrder + 1;
 
         if (spriteOnPick != null)
             thisSpriteRenderer.sprite = spriteOnPick;
@@ -219,7 +219,7 @@ public class Tool:MonoBehaviour {
 		if (ArrowPick != null)
 			ArrowPick.SetActive (false);
 
-        thisSpriteRenderer.sortingOrder = StartSortingLayer;
+        thisSpriteRenderer.sortingOrder = startSortingOrder;
         thisSpriteRenderer.sprite = defSprite;
         thisTransform.position = startPosition;
 
@@ -230,9 +230,9 @@ public class Tool:MonoBehaviour {
     /// With one target it is taken at once; with several the nearest to pivot wins, first index on
     /// a tie; with none curTarget is left as it was.
     /// </summary>
-    private void SortTarget()
+    private void FindNearestTarget()
     {
-        int name = -1;
+        int closestIndex = -1;
 
         if (Targets.Count == 1)
         {
@@ -248,13 +248,13 @@ public class Tool:MonoBehaviour {
                 if (dis < curClosest)
                 {
                     curClosest = dis;
-                    name = i;
+                    closestIndex = i;
                 }
             }
         }
-        if (name >= 0)
+        if (closestIndex >= 0)
         {
-            curTarget = Targets[name];
+            curTarget = Targets[closestIndex];
         }
 
     }
