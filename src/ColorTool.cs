@@ -27,14 +27,14 @@ public class ColorTool : MonoBehaviour {
 		if (CanUse == true && firstpick==true) {
 			foreach (GameObject Target in Targets) {
 		
-				HairManager hairControler = Target.GetComponent<HairManager> ();
+				HairManager hairManager = Target.GetComponent<HairManager> ();
 
 				// Only targets on the same side as this tool are activated.
-				if (hairControler.leftHair == leftHair) {
+				if (hairManager.leftHair == leftHair) {
 
-					hairControler.EnableColorizeTexture ();
+					hairManager.EnableColorizeTexture ();
 
-					TexturePainter tpPaint = hairControler.MyHairColorizeInit.GetComponent<TexturePainter> ();
+					TexturePainter tpPaint = hairManager.MyHairColorizeInit.GetComponent<TexturePainter> ();
 					tpPaint.CanUse = true;
 
 					ArrowTarget.SetActive (true);
@@ -87,9 +87,7 @@ public class ColorTool : MonoBehaviour {
 				totalpixelleft=totalpixelleft+ tp.TotalGrayscalePixelsLeft;
 				totalpixel =totalpixel+ tp.TotalGrayscalePixels;
 			}
-			int finaleround = totalpixel-totalpixelleft;
-
-			controller.Progressbar.value = finaleround;
+			controller.Progressbar.value = totalpixel-totalpixelleft;
 			controller.Progressbar.maxValue = totalpixel;
 		}
 

@@ -18,7 +18,7 @@ public class TexturePainter : MonoBehaviour {
     public int TotalGrayscalePixelsLeft;
 
 	private Texture2D dest;
-	private SpriteRenderer s;
+	private SpriteRenderer thisSpriteRenderer;
 
 	public bool Done = false;
 	public bool CanColorize = false;
@@ -29,11 +29,11 @@ public class TexturePainter : MonoBehaviour {
 
 	void Start () {
 		controller = GameObject.Find ("GameController").GetComponent<GameController> ();
-        s = GetComponent<SpriteRenderer>();
+        thisSpriteRenderer = GetComponent<SpriteRenderer>();
         dest = DestinationSprite.sprite.texture;
 
         // A pixel counts as unpainted when visible, exactly grey and brighter than Threshold.
-        var pixels = s.sprite.texture.GetPixels();
+        var pixels = thisSpriteRenderer.sprite.texture.GetPixels();
         foreach (Color p in pixels)
         {
             if (p.a > 0)
@@ -42,8 +42,8 @@ public class TexturePainter : MonoBehaviour {
         }
         // Only the first painter per sprite name stores a snapshot. HairManager later restores
         // from it.
-        if (!HairCache.grayCache.ContainsKey(s.sprite.name)) {
-			HairCache.grayCache.Add (s.sprite.name, s.sprite.texture.GetPixels());
+        if (!HairCache.grayCache.ContainsKey(thisSpriteRenderer.sprite.name)) {
+			HairCache.grayCache.Add (thisSpriteRenderer.sprite.name, thisSpriteRenderer.sprite.texture.GetPixels());
 		}
 		Debug.Log ("HairCache.grayCache.Add");
 		if (!HairCache.colorCache.ContainsKey(DestinationSprite.sprite.name)) {
@@ -61,7 +61,7 @@ public class TexturePainter : MonoBehaviour {
 	void Update () {
 		if (CanColorize) {
 			if (Input.GetMouseButton(0)) {
-				PaintOnATexture (s);
+				PaintOnATexture (thisSpriteRenderer);
 			}
 		}
 	}
@@ -75,7 +75,7 @@ public class TexturePainter : MonoBehaviour {
 		while (TotalGrayscalePixelsLeft > 0) {
 			yield return new WaitForSeconds (0.5f);
 			TotalGrayscalePixelsLeft = 0;
-			var pixels = s.sprite.texture.GetPixels ();
+			var pixels = thisSpriteRenderer.sprite.texture.GetPixels ();
 			foreach (Color p in pixels) {
 				if (p.a > 0)
 					if (p.r == p.g && p.g == p.b && p.r > Threshold)
@@ -100,8 +100,7 @@ void OnMouseDown () {
 	public bool PaintOnATexture(SpriteRenderer spriteRenderer, bool send = true) {
 		Camera cam = Camera.main;
 
-		Vector2 posi = Input.mousePosition;
-		Vector2 mousePos = cam.ScreenToViewportPoint(posi);
+		Vector2 mousePos = cam.ScreenToViewportPoint(Input.mousePosition);
 		// Viewport coordinates outside 0..1 mean the pointer is off screen.
 		if (mousePos.x < 0f || mousePos.x > 1f || mousePos.y < 0f || mousePos.y > 1f) { 
 			return false; 
@@ -113,14 +112,13 @@ void OnMouseDown () {
 
 		if (send)
         {
-            string mytag = gameObject.tag;
-            GameObject[] opentPainters = GameObject.FindGameObjectsWithTag(mytag);
-            for (int i = 0; i < opentPainters.Length; i++)
+            GameObject[] painters = GameObject.FindGameObjectsWithTag(gameObject.tag);
+            for (int i = 0; i < painters.Length; i++)
             {
-                if (opentPainters[i] == gameObject)
+                if (painters[i] == gameObject)
                     continue;
 
-                opentPainters[i].SendMessage("PaintSelf", false);
+                painters[i].SendMessage("PaintSelf", false);
             }
         }
         return didPaint;
@@ -128,7 +126,7 @@ void OnMouseDown () {
 
     public void PaintSelf(bool send)
     {
-        PaintOnATexture(s, send);
+        PaintOnATexture(thisSpriteRenderer, send);
     }
 
     private bool IntersectsSprite(SpriteRenderer spriteRenderer, Ray ray)
