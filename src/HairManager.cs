@@ -31,7 +31,7 @@ public class HairManager : MonoBehaviour {
 	void Awake () {
 		controller = GameObject.Find ("GameController").GetComponent<GameController> ();
 		startYScale = transform.localScale.y;
-		thisSpriteRenderer = gameObject.GetComponent<SpriteRenderer> () as SpriteRenderer;
+		thisSpriteRenderer = gameObject.GetComponent<SpriteRenderer> ();
 		if (MyUncolorTextures.Length > 0) {
 			CurUncolorTexture = MyUncolorTextures [0];
 		}
@@ -52,7 +52,7 @@ public class HairManager : MonoBehaviour {
 	public void EnableColorizeTexture () {
 			if (MyHairColorizeOBJ != null) {
 			MyHairColorizeInit = Instantiate (MyHairColorizeOBJ, transform.position, Quaternion.identity) as GameObject;
-			MyHairColorizeRenderer = MyHairColorizeInit.GetComponent<SpriteRenderer> () as SpriteRenderer;
+			MyHairColorizeRenderer = MyHairColorizeInit.GetComponent<SpriteRenderer> ();
 			MyHairColorizeRenderer.sprite = CurUncolorTexture;
 			// Alpha 0 hides the overlay while its pixels stay readable for painting.
 			MyHairColorizeRenderer.color = new Color (1, 1, 1, 0);
@@ -90,7 +90,7 @@ public class HairManager : MonoBehaviour {
 			if (controller.curTool.GetComponent<Tool> ().IsInUseRadius () && controller.curTool.GetComponent<Tool> ().curTarget == myPivot) {				
 				thisSpriteRenderer.color = new Color (0.8f, 0.8f, 1f);// to shade this...
 			} else {
-				thisSpriteRenderer.color = new Color (1f, 1f, 1f);
+				thisSpriteRenderer.color = Color.white;
 			}
 		}
 	}

@@ -18,7 +18,7 @@ public class PickColor : MonoBehaviour {
 	/// depends on the texture's wrap mode.
 	/// </summary>
 	void Awake () {
-		colorPaletteTexture = ColorPalette.sprite.texture as Texture2D;
+		colorPaletteTexture = ColorPalette.sprite.texture;
 		ColorPicSlider.maxValue = colorPaletteTexture.width;
 		ColorPicSlider.minValue = 0;
 		ColorPicSlider.value = ColorPicSlider.minValue;

@@ -9,7 +9,7 @@ public class TransChange : MonoBehaviour {
     /// </summary>
     public void NextTransition()
     {
-        StepsSprite[index].color = new Color(1, 1, 1);
+        StepsSprite[index].color = Color.white;
         if (index < StepsSprite.Length-1)
         {
             index++;
