@@ -26,8 +26,8 @@ public class AdModController : MonoBehaviour
 
 	string getAndroidId()
 	{
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject> ("currentActivity");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
 		AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject> ("getContentResolver");
 		AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings$Secure");
 		return secure.CallStatic<string> ("getString", contentResolver, "android_id");
