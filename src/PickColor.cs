@@ -9,7 +9,6 @@ public class PickColor : MonoBehaviour {
 	public Image ColorPalette;
 	Texture2D colorPaletteTexture;
 	private Color PickedColor;
-	private bool willBinChanged = false;
 	public GameController controller;
 
 
